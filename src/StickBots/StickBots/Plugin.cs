@@ -61,7 +61,7 @@ namespace soloaibots
 
 		public void dodgeorcatchh(AI ai)
 		{
-			foreach (var thing in flying.Keys)
+			foreach (var thing in flying.Keys.ToList())
 				if (!thing)
 					flying.Remove(thing);
 			var me = ai.GetComponent<Controller>();
