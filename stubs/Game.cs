@@ -1,9 +1,5 @@
-// Stand-in for Stick Fight: The Game and the namespaces its usings name.
+// Stand-in for Stick Fight: The Game.
 using UnityEngine;
-
-namespace Steamworks { class placeholder { } }
-namespace UnityEngine.AI { class placeholder { } }
-namespace UnityEngine.UI { class placeholder { } }
 
 public class Controller : Component
 {
