@@ -37,9 +37,9 @@ namespace soloaibots
         {
             if (dabotmodsss.instance == null || ___reactionCounter <= 0f)
                 return;
-            float mega = dabotmodsss.instance.howgooditisatmath(__instance);
-            if (mega != 1f)
-                ___reactionCounter -= Time.deltaTime * (1f - 1f / mega);
+            float factor = dabotmodsss.instance.howgooditisatmath(__instance);
+            if (factor != 1f)
+                ___reactionCounter -= Time.deltaTime * (1f - 1f / factor);
         }
     }
 
@@ -48,7 +48,7 @@ namespace soloaibots
     {
         static void Postfix(AI __instance, float ___velocity)
         {
-            dabotmodsss.instance?.besorenfrommcsm(__instance, ___velocity);
+            dabotmodsss.instance?.stayoffthevoidd(__instance, ___velocity);
         }
     }
 
@@ -131,7 +131,7 @@ namespace soloaibots
     }
 
     [HarmonyPatch(typeof(Fighting), "Attack")]
-    public static class smarbeforetrojamhorse
+    public static class daaimguardd
     {
         static bool Prefix(Fighting __instance)
         {
@@ -147,7 +147,7 @@ namespace soloaibots
         [HarmonyPriority(Priority.Last)]
         static void Postfix(AI __instance, float ___velocity)
         {
-            dabotmodsss.instance?.newbrainaneae(__instance, ___velocity);
+            dabotmodsss.instance?.stayawayfromhazardss(__instance, ___velocity);
         }
     }
 
@@ -190,7 +190,7 @@ namespace soloaibots
     {
         static void Postfix(TriggerDamage __instance)
         {
-            dabotmodsss.instance?.ohnodontshoott(__instance);
+            dabotmodsss.instance?.ohnoaspikee(__instance);
         }
     }
 

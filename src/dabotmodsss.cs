@@ -113,10 +113,10 @@ namespace soloaibots
 
 		public void blackholesarenofun(BlackHole hole) => hazards.Add(hole);
 		public void ohnoabombbb(BombSpawn bomb) => hazards.Add(bomb);
-		public void ohnodontshoott(TriggerDamage spikes) => hazards.Add(spikes);
+		public void ohnoaspikee(TriggerDamage spikes) => hazards.Add(spikes);
 		public void ohnoalaserr(LaserRaycast laser) => hazards.Add(laser);
 
-		public void newbrainaneae(AI ai, float velocity)
+		public void stayawayfromhazardss(AI ai, float velocity)
 		{
 			var me = ai.transform.position;
 			if (hazards.Any(h => h && near(h, me) && (h.transform.position.z - me.z) * velocity > 0))
@@ -125,7 +125,7 @@ namespace soloaibots
 
 		public void ohnothathurt(KillingFloor floor) => floors.Add(floor);
 
-		public void besorenfrommcsm(AI ai, float velocity)
+		public void stayoffthevoidd(AI ai, float velocity)
 		{
 			var me = ai.GetComponent<Controller>();
 			if (floors.Any(f => f && me.transform.position.y - f.transform.position.y is > 0 and < 3))
