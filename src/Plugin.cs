@@ -17,7 +17,7 @@ namespace soloaibots
     {
         static void Postfix(AI __instance, ref CharacterInformation ___targetInformation)
         {
-            dabotmodsss.instance?.redodatarge(__instance, ref ___targetInformation);
+            dabotmodsss.instance?.redodatarget(__instance, ref ___targetInformation);
         }
     }
 
@@ -62,7 +62,7 @@ namespace soloaibots
     }
 
     [HarmonyPatch(typeof(WeaponPickUp), "Throw")]
-    public static class seedathorwn
+    public static class seedathrown
     {
         static void Postfix(WeaponPickUp __instance, Controller d)
         {
@@ -80,7 +80,7 @@ namespace soloaibots
     }
 
     [HarmonyPatch(typeof(WeaponPickUp), "OnCollisionEnter")]
-    public static class nocatccolid
+    public static class nocatchcollide
     {
 
         static bool Prefix(WeaponPickUp __instance, Collision collision)
@@ -112,7 +112,7 @@ namespace soloaibots
     }
 
     [HarmonyPatch(typeof(AI), "Update")]
-    public static class dasmarbeforenewai
+    public static class dasmartbeforenewai
     {
         static void Prefix(AI __instance)
         {
@@ -195,7 +195,7 @@ namespace soloaibots
     }
 
     [HarmonyPatch(typeof(LaserRaycast), "Start")]
-    public static class sedalaserss
+    public static class seedalaserss
     {
         static void Postfix(LaserRaycast __instance)
         {

@@ -38,7 +38,7 @@ namespace soloaibots
 
 		static bool near(Component thing, Vector3 spot) => (thing.transform.position - spot).magnitude < 3;
 
-		public void redodatarge(AI ai, ref CharacterInformation targetInformation) =>
+		public void redodatarget(AI ai, ref CharacterInformation targetInformation) =>
 			targetInformation = FindObjectsOfType<CharacterInformation>().Where(c => !c.isDead && c.gameObject != ai.gameObject)
 				.MinBy(c => (c.transform.position - ai.transform.position).magnitude);
 
