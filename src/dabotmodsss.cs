@@ -65,9 +65,9 @@ namespace soloaibots
 				if (!thing)
 					flying.Remove(thing);
 			var me = ai.GetComponent<Controller>();
-			if (hard == 0 || !flying.Keys.Any(thing => near(thing, me.transform.position)))
+			if (howhard.Value == botdifficulty.easy || !flying.Keys.Any(thing => near(thing, me.transform.position)))
 				return;
-			if (hard == 1)
+			if (howhard.Value == botdifficulty.normal)
 				me.Jump(false, true);
 			else
 				handsup.Add(ai);
