@@ -2,9 +2,9 @@ using Xunit;
 using static arena;
 using static soloaibots.botdifficulty;
 
-public class jobs
+public class bots
 {
-	public jobs() => fresh(normal);
+	public bots() => fresh(normal);
 
 	[Fact]
 	public void targeting()
